@@ -68,6 +68,7 @@ namespace WoL_Manager
             if (disposing && (components != null))
             {
                 components.Dispose();
+                TaskBarIcon.Dispose(); // Mono's NotifyIcon doesn't add itself to components
             }
             base.Dispose(disposing);
         }
@@ -670,10 +671,11 @@ namespace WoL_Manager
             editHost.StartPosition = FormStartPosition.CenterParent;
             editHost.ShowDialog(this); // Zeigt dieses an
             editHost.Activate(); // Bringt es in den Vordergrund
-            // Only the cell values of existing rows are refreshed. An edited host keeps its row
-            // and its running thread, so a changed IP is not passed to that thread.
+            // Only the cell values of existing rows are refreshed. An edited host keeps its row;
+            // a changed IP has stopped and cleared its thread, so updatePingThreads starts a new one.
             updateDataView(); // Aktulisiert die Anzeige mit den geänderten host-Daten
-            updatePingThreads(); // Lässt updateFunktion von PingThreads aufrufen (macht eigentlich nix in diesem Fall)
+            selectionEventHandler(this, EventArgs.Empty); // Zeigt die geänderten Host-Daten im Textfeld
+            updatePingThreads(); // Lässt updateFunktion von PingThreads aufrufen (neuer Thread bei geänderter IP)
         }
 
         private void deleteEventHandler(object sender, EventArgs e)
@@ -683,8 +685,7 @@ namespace WoL_Manager
             DialogResult result = MessageBox.Show("Are you sure?", "Delete Host", MessageBoxButtons.OKCancel); // Fragt, ob Host gelöscht werden soll
             if (result == DialogResult.OK) // Wenn auf "Ok" geklickt wurde
             {
-                // Only the list entry is removed here. The Host's pingThread is not stopped in
-                // this handler.
+                // Host.deleteHost removes the list entry and stops the Host's pingThread.
                 Host.deleteHost(selectedHost); // Löscht den Host
                 rebuildDataView(); // Aktualisiert die Anzeige
             }

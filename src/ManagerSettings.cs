@@ -123,6 +123,7 @@ namespace WoL_Manager
             // before validation could run.
             readerSettings.ProhibitDtd = false;
             readerSettings.ValidationType = ValidationType.DTD;
+            readerSettings.XmlResolver = new XmlUrlResolver();
             readerSettings.ValidationEventHandler += new System.Xml.Schema.ValidationEventHandler(ManagerSettings.validationEventHandler);
 
             // Create the xml reader with our settings

@@ -105,11 +105,18 @@ namespace WoL_Manager
                 }
 
                 // Create the host
-                Host.createHost(name, ip, mac, broadcast, description);
+                saveHost(name, ip, mac, broadcast, description);
             }
 
             // Close the window
             this.Close();
+        }
+
+        /// <summary>
+        /// Called by the OK button once every check has passed: creates the host
+        /// </summary>
+        protected virtual void saveHost(string name, IPAddress ip, string mac, IPAddress broadcast, string description) {
+            Host.createHost(name, ip, mac, broadcast, description);
         }
 
         /// <summary>
