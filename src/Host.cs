@@ -30,6 +30,10 @@ namespace WoL_Manager
         // The list of all hosts, which lives in memory for the run
         private static List<Host> hostList = new List<Host>();
 
+        /// <summary>
+        /// The name, the address which is pinged, the address the magic packet is sent to, the MAC
+        /// address as 12 upper-case hex digits and a free text, as given in NewHostWindow
+        /// </summary>
         public string Name { get; set; }
         public IPAddress IP { get; set; }
         public IPAddress Broadcast { get; set; }
