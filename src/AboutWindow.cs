@@ -31,19 +31,6 @@ namespace WoL_Manager
         }
 
         /// <summary>
-        /// This method is called if the user quits this class
-        /// </summary>
-        /// <param name="disposing"></param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        /// <summary>
         /// Don't touch this method :-|
         /// </summary>
         private void InitializeComponent()
@@ -89,10 +76,5 @@ namespace WoL_Manager
             this.ResumeLayout(false);
 
         }
-
-        /// <summary>
-        /// Needed by the designer
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
     }
 }
