@@ -585,6 +585,7 @@ namespace WoL_Manager
             // ShowDialog blocks until the dialog closes, so this Activate and the code after it
             // run only once the dialog is already closed.
             settings.Activate();
+            settings.Dispose(); // A closed modal dialog is not disposed by itself
             // Threads are stopped and then recreated so that every host picks up the ping wait and
             // timeout values that may have been changed in the settings dialog. Swapping these two
             // calls would leave the old threads in place.
@@ -649,6 +650,7 @@ namespace WoL_Manager
             aboutWindow.StartPosition = FormStartPosition.CenterParent;
             aboutWindow.ShowDialog(this); // Erzeugt eine AboutWindow-instanz und zeigt diese
             aboutWindow.Activate(); // Aktiviert das Fenster, damit es im Vordergrund ist
+            aboutWindow.Dispose(); // Gibt das geschlossene Fenster frei
         }
 
         private void newHostEventHandler(object sender, EventArgs e)
@@ -657,6 +659,7 @@ namespace WoL_Manager
             newHost.StartPosition = FormStartPosition.CenterParent;
             newHost.ShowDialog(this); // Erzeugt eine NewHostWindow-Instanz und zeigt diese
             newHost.Activate(); // Aktiviert das Fenster, damit es im Vordergrund ist
+            newHost.Dispose(); // Gibt das geschlossene Fenster frei
             rebuildDataView(); // Fügt dann neuen Host in Übersicht ein bzw. aktualisiert die gesamte Datenansicht
             // After the dialog closes, the grid is rebuilt and threads are started only for hosts
             // that do not have one yet. Existing threads are left running.
@@ -671,6 +674,7 @@ namespace WoL_Manager
             editHost.StartPosition = FormStartPosition.CenterParent;
             editHost.ShowDialog(this); // Zeigt dieses an
             editHost.Activate(); // Bringt es in den Vordergrund
+            editHost.Dispose(); // Gibt das geschlossene Fenster frei
             // Only the cell values of existing rows are refreshed. An edited host keeps its row;
             // a changed IP has stopped and cleared its thread, so updatePingThreads starts a new one.
             updateDataView(); // Aktulisiert die Anzeige mit den geänderten host-Daten

@@ -101,8 +101,7 @@ namespace WoL_Manager
         /// <param name="sender"></param>
         /// <param name="args"></param>
         private static void validationEventHandler(object sender, System.Xml.Schema.ValidationEventArgs args) {
-            // This flag is static and is never set back to true. After one invalid file, every
-            // later readFromFile call in this process returns false.
+            // readFromFile sets this static flag back to true before each file
             valitationResult = false;
         }
 
@@ -126,83 +125,93 @@ namespace WoL_Manager
             readerSettings.XmlResolver = new XmlUrlResolver();
             readerSettings.ValidationEventHandler += new System.Xml.Schema.ValidationEventHandler(ManagerSettings.validationEventHandler);
 
+            // An invalid file read before must not refuse this one
+            valitationResult = true;
+
             // Create the xml reader with our settings
             XmlReader reader = XmlReader.Create(file, readerSettings);
-            // If the file contains no settings element, the loop ends without assigning anything
-            // and the method still returns true.
-            while (reader.Read()) {
-                // Parse element "settings"
-                if (reader.NodeType == XmlNodeType.Element && (reader.LocalName.CompareTo("settings") == 0)) {
-                    // Parse the content of "settings"
-                    reader.Read();
-                    // This assumes each Read lands on the next child element, so ReadString
-                    // returns its text. It depends on IgnoreWhitespace and IgnoreComments, because
-                    // otherwise a whitespace or comment node would be read instead.
-                    string str_timeout = reader.ReadString();
-                    reader.Read();
-                    string str_waittime = reader.ReadString();
-                    reader.Read();
-                    string str_waketime = reader.ReadString();
+            try {
+                while (reader.Read()) {
+                    // Parse element "settings"
+                    if (reader.NodeType == XmlNodeType.Element && (reader.LocalName.CompareTo("settings") == 0)) {
+                        // Parse the content of "settings"
+                        reader.Read();
+                        // This assumes each Read lands on the next child element, so ReadString
+                        // returns its text. It depends on IgnoreWhitespace and IgnoreComments, because
+                        // otherwise a whitespace or comment node would be read instead.
+                        string str_timeout = reader.ReadString();
+                        reader.Read();
+                        string str_waittime = reader.ReadString();
+                        reader.Read();
+                        string str_waketime = reader.ReadString();
 
-                    // Convert the written values into numbers
-                    int timeout, waittime, waketime;
-                    // An empty element gives "" and int.Parse throws on it. Values like "1e3" or
-                    // "1,000" also fail, so the whole file is rejected.
-                    try {
-                        // Convert the strings into numbers
-                        timeout = int.Parse(str_timeout);
-                        waittime = int.Parse(str_waittime);
-                        waketime = int.Parse(str_waketime);
-                    }
-                    catch (Exception) {
-                        // Close the reader and return false
-                        reader.Close();
-                        return false;
-                    }
+                        // Convert the written values into numbers
+                        int timeout, waittime, waketime;
+                        // An empty element gives "" and int.Parse throws on it. Values like "1e3" or
+                        // "1,000" also fail, so the whole file is rejected.
+                        try {
+                            // Convert the strings into numbers
+                            timeout = int.Parse(str_timeout);
+                            waittime = int.Parse(str_waittime);
+                            waketime = int.Parse(str_waketime);
+                        }
+                        catch (Exception) {
+                            // Close the reader and return false
+                            reader.Close();
+                            return false;
+                        }
 
-                    // Check if the values are stored within the valid ranges
-                    if (timeout < 1 || timeout > 30000) {
-                        // Close the reader and return false
-                        reader.Close();
-                        return false;
-                    }
+                        // Check if the values are stored within the valid ranges
+                        if (timeout < 1 || timeout > 30000) {
+                            // Close the reader and return false
+                            reader.Close();
+                            return false;
+                        }
 
-                    // All three values share the same 1 to 30000 range, whatever their units. For
-                    // example, a wake wait of 30001 fails even though the timeout would allow it.
-                    if (waittime < 1 || waittime > 30000) {
-                        // Close the reader and return false
-                        reader.Close();
-                        return false;
-                    }
+                        // All three values share the same 1 to 30000 range, whatever their units. For
+                        // example, a wake wait of 30001 fails even though the timeout would allow it.
+                        if (waittime < 1 || waittime > 30000) {
+                            // Close the reader and return false
+                            reader.Close();
+                            return false;
+                        }
 
-                    if (waketime < 1 || waketime > 30000) {
-                        // Close the reader and return false
-                        reader.Close();
-                        return false;
-                    }
+                        if (waketime < 1 || waketime > 30000) {
+                            // Close the reader and return false
+                            reader.Close();
+                            return false;
+                        }
 
-                    // Check if the validation determined an error and return false if so
-                    if (!valitationResult) {
-                        // Close the reader and return false
-                        reader.Close();
-                        // Validation is only checked after the values are parsed. Errors reported
-                        // by nodes read later in the loop would not be caught here.
-                        return false;
-                    }
+                        // Read the rest of the file first, so that errors reported by later nodes
+                        // are caught here too
+                        while (reader.Read()) { }
 
-                    // Set the variables
-                    ManagerSettings.PingTimeOut = timeout;
-                    // The three settings are assigned only after every check has passed, so a
-                    // rejected file never leaves them partly updated.
-                    ManagerSettings.PingWaitTime = waittime;
-                    ManagerSettings.WakeWaitTime = waketime;
+                        // Check if the validation determined an error and return false if so
+                        if (!valitationResult) {
+                            // Close the reader and return false
+                            reader.Close();
+                            return false;
+                        }
+
+                        // Set the variables
+                        ManagerSettings.PingTimeOut = timeout;
+                        // The three settings are assigned only after every check has passed, so a
+                        // rejected file never leaves them partly updated.
+                        ManagerSettings.PingWaitTime = waittime;
+                        ManagerSettings.WakeWaitTime = waketime;
+                    }
                 }
             }
+            catch (XmlException) {
+                // Badly formed XML: the file is refused
+                return false;
+            }
+            finally {
+                reader.Close();
+            }
 
-            // An exception from Read, such as a missing file or badly formed XML, escapes before
-            // this line. The reader is then not closed and no false is returned.
-            reader.Close();
-            return true;
+            // A file without the settings element fails the validation as well
+            return valitationResult;
         }
     }
 }
