@@ -59,7 +59,7 @@ namespace WoL_Manager
         private static int wake_waittime = 300;
 
         // Variable needed by the xml reader (is set to false in the delegate method if there is a parsing error)
-        private static bool valitationResult = true;
+        private static bool validationResult = true;
 
         /// <summary>
         /// This method writes the Dtd file which is used by the reader method to read the Xml file
@@ -102,7 +102,7 @@ namespace WoL_Manager
         /// <param name="args"></param>
         private static void validationEventHandler(object sender, System.Xml.Schema.ValidationEventArgs args) {
             // readFromFile sets this static flag back to true before each file
-            valitationResult = false;
+            validationResult = false;
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace WoL_Manager
             readerSettings.ValidationEventHandler += new System.Xml.Schema.ValidationEventHandler(ManagerSettings.validationEventHandler);
 
             // An invalid file read before must not refuse this one
-            valitationResult = true;
+            validationResult = true;
 
             // Create the xml reader with our settings
             XmlReader reader = XmlReader.Create(file, readerSettings);
@@ -187,7 +187,7 @@ namespace WoL_Manager
                         while (reader.Read()) { }
 
                         // Check if the validation determined an error and return false if so
-                        if (!valitationResult) {
+                        if (!validationResult) {
                             // Close the reader and return false
                             reader.Close();
                             return false;
@@ -211,7 +211,7 @@ namespace WoL_Manager
             }
 
             // A file without the settings element fails the validation as well
-            return valitationResult;
+            return validationResult;
         }
     }
 }
