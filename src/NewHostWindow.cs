@@ -55,7 +55,7 @@ namespace WoL_Manager
             // Cancel skips every check and falls through to Close below, so nothing is created.
             // Each failed check on OK returns early and leaves the window open so the user can
             // correct the input.
-            if (sender == (object) OkButton1) {
+            if (sender == OkButton1) {
                 // The OK-Button was pressed
 
                 // Check if there is a reasonable value for the name
