@@ -481,7 +481,7 @@ namespace WoL_Manager
 
         }
         /// <summary>
-        /// Starts one background thread per host. Each PingThread takes the wait and timeout values
+        /// Starts one ping thread per host. Each PingThread takes the wait and timeout values
         /// from ManagerSettings at creation, so changed settings only apply to threads created
         /// later.
         /// </summary>

@@ -24,8 +24,8 @@ namespace WoL_Manager
             }
         }
         /// <summary>
-        /// The value is in milliseconds if it is passed to Ping as a timeout, which this code does
-        /// not show. readFromFile only accepts 1 to 30000.
+        /// The timeout in milliseconds which PingThread passes to Ping. readFromFile only accepts
+        /// 1 to 30000.
         /// </summary>
         private static int ping_timeout = 1000;
 

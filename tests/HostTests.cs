@@ -7,7 +7,7 @@ using Xunit;
 namespace WoL_Manager.Tests
 {
     /// <summary>
-    /// The rules that the host jobs rest on: the waking status, the MAC format and the edit dialog
+    /// The host's waking status, the MAC format and the edit dialog
     /// </summary>
     public class HostTests : IDisposable
     {

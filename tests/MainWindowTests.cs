@@ -10,7 +10,7 @@ using Xunit;
 namespace WoL_Manager.Tests
 {
     /// <summary>
-    /// The jobs of the main window, with the window created and shown as Program does
+    /// The commands of the main window, with the window created and shown as Program does
     /// </summary>
     public class MainWindowTests : IDisposable
     {
